@@ -8,11 +8,9 @@ using Jotunn.Managers;
 using Jotunn.Entities;
 using System.Collections.Generic;
 using System.Linq;
-using Jotunn.Extensions;
 using static Skills;
 using Jotunn.Utils;
 using System.Security.Cryptography;
-using Jotunn.Configs;
 
 namespace Purge3Tweaks
 {
@@ -663,7 +661,7 @@ namespace Purge3Tweaks
             Imedium2.m_itemData.m_shared.m_setStatusEffect = IronMediumSet.StatusEffect;
 
             ItemDrop Imedium3 = PrefabManager.Instance.GetPrefab(ironMedium[2])!.GetComponent<ItemDrop>();
-            Imedium3.m_itemData.m_shared.m_equipStatusEffect = IronMedium2.StatusEffect;
+            Imedium3.m_itemData.m_shared.m_equipStatusEffect = IronMedium3.StatusEffect;
             Imedium3.m_itemData.m_shared.m_armor = 14;
             Imedium3.m_itemData.m_shared.m_armorPerLevel = 2;
             Imedium3.m_itemData.m_shared.m_movementModifier = 0;
